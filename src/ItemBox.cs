@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ItemBox : MonoBehaviour
+{
+    public string itemName;
+
+    public bool isSelected;
+}
