@@ -25,9 +25,8 @@ public class GameScene
 
     private SpriteRenderer endScene;
 
-    // Each button's command, and what its onClick calls.
-    private Dictionary<string, Component> buttons = new Dictionary<string, Component>();
-    private Dictionary<string, Action> presses = new Dictionary<string, Action>();
+    // Each button by its command, with what its onClick calls.
+    private Dictionary<string, (Component button, Action press)> buttons = new Dictionary<string, (Component, Action)>();
 
     public GameScene()
     {
@@ -87,8 +86,7 @@ public class GameScene
         {
             itemBoxes[i] = Make<ItemBox>("ItemBox" + (i + 1));
             itemBoxImages[i] = Make<Image>("ItemBoxImage" + (i + 1));
-            buttons["item " + (i + 1)] = itemBoxes[i];
-            presses["item " + (i + 1)] = itemBoxPresses[i];
+            buttons["item " + (i + 1)] = (itemBoxes[i], itemBoxPresses[i]);
         }
         game.itemBox1 = itemBoxes[0];
         game.itemBox2 = itemBoxes[1];
@@ -144,8 +142,7 @@ public class GameScene
     private Button MakeButton(string command, Action press)
     {
         Button button = Make<Button>(command);
-        buttons[command] = button;
-        presses[command] = press;
+        buttons[command] = (button, press);
         return button;
     }
 
@@ -165,13 +162,13 @@ public class GameScene
         {
             Player.Tap(x, y);
         }
-        else if (presses.ContainsKey(command))
+        else if (buttons.ContainsKey(command))
         {
-            if (!buttons[command].gameObject.activeSelf)
+            if (!buttons[command].button.gameObject.activeSelf)
             {
                 return "the " + command + " button is not shown";
             }
-            presses[command]();
+            buttons[command].press();
         }
         else if (command == "quit")
         {
@@ -223,9 +220,9 @@ public class GameScene
     public string Buttons()
     {
         List<string> shown = new List<string>();
-        foreach (KeyValuePair<string, Component> button in buttons)
+        foreach (KeyValuePair<string, (Component button, Action press)> button in buttons)
         {
-            if (button.Value.gameObject.activeSelf && !button.Key.StartsWith("item"))
+            if (button.Value.button.gameObject.activeSelf && !button.Key.StartsWith("item"))
             {
                 shown.Add(button.Key);
             }
