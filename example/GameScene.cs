@@ -42,22 +42,20 @@ public class GameScene
         game = controller.AddComponent<GameController>();
 
         game.currentScene = Make<SceneLayers>("CurrentScene");
-        GameObject[] layerObjects = new GameObject[10];
         for (int i = 0; i < 10; i++)
         {
             layers[i] = Make<SpriteRenderer>("Layer" + i);
-            layerObjects[i] = layers[i].gameObject;
         }
-        game.currentScene.baseLayer = layerObjects[0];
-        game.currentScene.overLay1 = layerObjects[1];
-        game.currentScene.overLay2 = layerObjects[2];
-        game.currentScene.overLay3 = layerObjects[3];
-        game.currentScene.overLay4 = layerObjects[4];
-        game.currentScene.overLay5 = layerObjects[5];
-        game.currentScene.overLay6 = layerObjects[6];
-        game.currentScene.overLay7 = layerObjects[7];
-        game.currentScene.overLay8 = layerObjects[8];
-        game.currentScene.overLay9 = layerObjects[9];
+        game.currentScene.baseLayer = layers[0].gameObject;
+        game.currentScene.overLay1 = layers[1].gameObject;
+        game.currentScene.overLay2 = layers[2].gameObject;
+        game.currentScene.overLay3 = layers[3].gameObject;
+        game.currentScene.overLay4 = layers[4].gameObject;
+        game.currentScene.overLay5 = layers[5].gameObject;
+        game.currentScene.overLay6 = layers[6].gameObject;
+        game.currentScene.overLay7 = layers[7].gameObject;
+        game.currentScene.overLay8 = layers[8].gameObject;
+        game.currentScene.overLay9 = layers[9].gameObject;
 
         game.fadingMask = Make<SpriteRenderer>("FadingMask").gameObject.AddComponent<Scene>();
         game.thankYou = Make<SpriteRenderer>("ThankYou").gameObject.AddComponent<Scene>();
