@@ -617,9 +617,8 @@ public class GameController : MonoBehaviour
     {
         string adUnitId = "YOUR_ADMOB_INTERSTITIAL_UNIT_ID";
 
-        // The previous interstitial is destroyed only after it was shown and closed. A loaded but
-        // unshown ad is replaced without Destroy.
-        if (is_close_interstitial)
+        // The previous interstitial is destroyed before it is replaced, whether it was shown or not.
+        if (interstitial != null)
         {
             interstitial.Destroy();
         }
@@ -3795,8 +3794,8 @@ public class GameController : MonoBehaviour
         Vector3 pos = endScene.transform.position;
 
         // This slides EndScene upward at 200 units per second until y = -20, clamping on the last
-        // step. If it already starts above -20, it does not move.
-        while (pos.y <= -20f)
+        // step. If it already starts at or above -20, it does not move.
+        while (pos.y < -20f)
         {
             yield return new WaitForSeconds(Time.deltaTime);
             pos.y += 200f * Time.deltaTime;

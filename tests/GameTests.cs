@@ -325,6 +325,7 @@ public class GameTests : IDisposable
         Tap(300, 600);
         Assert.EndsWith("\nbuttons: info\nend scene: ETC/ENDSCENE at y -20, thank you: ETC/THANKYOU", scene.Display());
         Assert.DoesNotContain("items:", scene.Display());
+        Assert.False(Player.coroutinesRunning);
     }
 
     [Fact]
