@@ -309,7 +309,7 @@ public class GameController : MonoBehaviour
     private AudioSource howlSound;
     private AudioSource howl2Sound;
     private AudioSource dropSound;
-    private AudioSource keyChaibSound;
+    private AudioSource keyChainSound;
     private AudioSource popBgmSound;
     private AudioSource sceneChangeSound;
     private AudioSource searchSound;
@@ -2561,7 +2561,7 @@ public class GameController : MonoBehaviour
                             }
                             else
                             {
-                                keyChaibSound.Play();
+                                keyChainSound.Play();
 
                                 StartCoroutine(MomentAnime("CloseUp/CAGE_LOCKED", 0.3f));
                                 return;
@@ -3649,7 +3649,7 @@ public class GameController : MonoBehaviour
 
         yield return new WaitForSeconds(0.7f);
 
-        keyChaibSound.Play();
+        keyChainSound.Play();
 
         disabledUI = false;
 
@@ -5381,7 +5381,7 @@ public class GameController : MonoBehaviour
         howlSound = audio[8];
         howl2Sound = audio[9];
         dropSound = audio[10];
-        keyChaibSound = audio[11];
+        keyChainSound = audio[11];
         popBgmSound = audio[12];
         sceneChangeSound = audio[13];
         searchSound = audio[14];
