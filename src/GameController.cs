@@ -3809,10 +3809,10 @@ public class GameController : MonoBehaviour
 
     }
 
-    private IEnumerator MomentAnime(string SceneName, float tm)
+    private IEnumerator MomentAnime(string imgName, float tm)
     {
 
-        SetSceneImage(SceneName, 8);
+        SetSceneImage(imgName, 8);
         yield return new WaitForSeconds(tm);
         SetScene();
     }
@@ -3929,10 +3929,10 @@ public class GameController : MonoBehaviour
 
     }
 
-    private void SwitchButtons(bool bl)
+    private void SwitchButtons(bool show)
     {
 
-        if (bl)
+        if (show)
         {
 
             buttonStat = true;
