@@ -1206,24 +1206,24 @@ public class GameController : MonoBehaviour
                 else if (sceneLook)
                 {
 
-                    // For book statuses 2..6 (PLACED1..PLACED5) the book is drawn in cabinet slot
-                    // 1..5. Statuses 0, 1 and 9 draw nothing here.
+                    // A book PLACED1..PLACED5 is drawn in cabinet slot 1..5. ORIGIN, OWNED and
+                    // DISPOSED draw nothing here.
                     switch (GetItemStatus("ONEBOOK"))
                     {
 
-                        case 2:
+                        case PLACED1:
                             ol1Str = "CABINET_BOOK1_1";
                             break;
-                        case 3:
+                        case PLACED2:
                             ol2Str = "CABINET_BOOK1_2";
                             break;
-                        case 4:
+                        case PLACED3:
                             ol3Str = "CABINET_BOOK1_3";
                             break;
-                        case 5:
+                        case PLACED4:
                             ol4Str = "CABINET_BOOK1_4";
                             break;
-                        case 6:
+                        case PLACED5:
                             ol5Str = "CABINET_BOOK1_5";
                             break;
                         default:
@@ -1234,19 +1234,19 @@ public class GameController : MonoBehaviour
                     switch (GetItemStatus("TWOBOOK"))
                     {
 
-                        case 2:
+                        case PLACED1:
                             ol1Str = "CABINET_BOOK2_1";
                             break;
-                        case 3:
+                        case PLACED2:
                             ol2Str = "CABINET_BOOK2_2";
                             break;
-                        case 4:
+                        case PLACED3:
                             ol3Str = "CABINET_BOOK2_3";
                             break;
-                        case 5:
+                        case PLACED4:
                             ol4Str = "CABINET_BOOK2_4";
                             break;
-                        case 6:
+                        case PLACED5:
                             ol5Str = "CABINET_BOOK2_5";
                             break;
                         default:
@@ -1256,19 +1256,19 @@ public class GameController : MonoBehaviour
 
                     switch (GetItemStatus("THREEBOOK"))
                     {
-                        case 2:
+                        case PLACED1:
                             ol1Str = "CABINET_BOOK3_1";
                             break;
-                        case 3:
+                        case PLACED2:
                             ol2Str = "CABINET_BOOK3_2";
                             break;
-                        case 4:
+                        case PLACED3:
                             ol3Str = "CABINET_BOOK3_3";
                             break;
-                        case 5:
+                        case PLACED4:
                             ol4Str = "CABINET_BOOK3_4";
                             break;
-                        case 6:
+                        case PLACED5:
                             ol5Str = "CABINET_BOOK3_5";
                             break;
                         default:
@@ -1279,19 +1279,19 @@ public class GameController : MonoBehaviour
                     switch (GetItemStatus("FOURBOOK"))
                     {
 
-                        case 2:
+                        case PLACED1:
                             ol1Str = "CABINET_BOOK4_1";
                             break;
-                        case 3:
+                        case PLACED2:
                             ol2Str = "CABINET_BOOK4_2";
                             break;
-                        case 4:
+                        case PLACED3:
                             ol3Str = "CABINET_BOOK4_3";
                             break;
-                        case 5:
+                        case PLACED4:
                             ol4Str = "CABINET_BOOK4_4";
                             break;
-                        case 6:
+                        case PLACED5:
                             ol5Str = "CABINET_BOOK4_5";
                             break;
                         default:
@@ -1301,19 +1301,19 @@ public class GameController : MonoBehaviour
 
                     switch (GetItemStatus("FIVEBOOK"))
                     {
-                        case 2:
+                        case PLACED1:
                             ol1Str = "CABINET_BOOK5_1";
                             break;
-                        case 3:
+                        case PLACED2:
                             ol2Str = "CABINET_BOOK5_2";
                             break;
-                        case 4:
+                        case PLACED3:
                             ol3Str = "CABINET_BOOK5_3";
                             break;
-                        case 5:
+                        case PLACED4:
                             ol4Str = "CABINET_BOOK5_4";
                             break;
-                        case 6:
+                        case PLACED5:
                             ol5Str = "CABINET_BOOK5_5";
                             break;
                         default:
@@ -1353,19 +1353,19 @@ public class GameController : MonoBehaviour
                 switch (GetItemStatus("ONEBOOK"))
                 {
 
-                    case 2:
+                    case PLACED1:
                         ol1Str = "BOOK1_1";
                         break;
-                    case 3:
+                    case PLACED2:
                         ol3Str = "BOOK1_2";
                         break;
-                    case 4:
+                    case PLACED3:
                         ol5Str = "BOOK1_3";
                         break;
-                    case 5:
+                    case PLACED4:
                         ol4Str = "BOOK1_4";
                         break;
-                    case 6:
+                    case PLACED5:
                         ol2Str = "BOOK1_5";
                         break;
                     default:
@@ -1376,19 +1376,19 @@ public class GameController : MonoBehaviour
                 switch (GetItemStatus("TWOBOOK"))
                 {
 
-                    case 2:
+                    case PLACED1:
                         ol1Str = "BOOK2_1";
                         break;
-                    case 3:
+                    case PLACED2:
                         ol3Str = "BOOK2_2";
                         break;
-                    case 4:
+                    case PLACED3:
                         ol5Str = "BOOK2_3";
                         break;
-                    case 5:
+                    case PLACED4:
                         ol4Str = "BOOK2_4";
                         break;
-                    case 6:
+                    case PLACED5:
                         ol2Str = "BOOK2_5";
                         break;
                     default:
@@ -1398,19 +1398,19 @@ public class GameController : MonoBehaviour
 
                 switch (GetItemStatus("THREEBOOK"))
                 {
-                    case 2:
+                    case PLACED1:
                         ol1Str = "BOOK3_1";
                         break;
-                    case 3:
+                    case PLACED2:
                         ol3Str = "BOOK3_2";
                         break;
-                    case 4:
+                    case PLACED3:
                         ol5Str = "BOOK3_3";
                         break;
-                    case 5:
+                    case PLACED4:
                         ol4Str = "BOOK3_4";
                         break;
-                    case 6:
+                    case PLACED5:
                         ol2Str = "BOOK3_5";
                         break;
                     default:
@@ -1421,19 +1421,19 @@ public class GameController : MonoBehaviour
                 switch (GetItemStatus("FOURBOOK"))
                 {
 
-                    case 2:
+                    case PLACED1:
                         ol1Str = "BOOK4_1";
                         break;
-                    case 3:
+                    case PLACED2:
                         ol3Str = "BOOK4_2";
                         break;
-                    case 4:
+                    case PLACED3:
                         ol5Str = "BOOK4_3";
                         break;
-                    case 5:
+                    case PLACED4:
                         ol4Str = "BOOK4_4";
                         break;
-                    case 6:
+                    case PLACED5:
                         ol2Str = "BOOK4_5";
                         break;
                     default:
@@ -1443,19 +1443,19 @@ public class GameController : MonoBehaviour
 
                 switch (GetItemStatus("FIVEBOOK"))
                 {
-                    case 2:
+                    case PLACED1:
                         ol1Str = "BOOK5_1";
                         break;
-                    case 3:
+                    case PLACED2:
                         ol3Str = "BOOK5_2";
                         break;
-                    case 4:
+                    case PLACED3:
                         ol5Str = "BOOK5_3";
                         break;
-                    case 5:
+                    case PLACED4:
                         ol4Str = "BOOK5_4";
                         break;
-                    case 6:
+                    case PLACED5:
                         ol2Str = "BOOK5_5";
                         break;
                     default:
@@ -4234,8 +4234,8 @@ public class GameController : MonoBehaviour
 
         }
 
-        // An unknown name reads as ORIGIN (0), the same as an untouched item.
-        return 0;
+        // An unknown name reads as ORIGIN, the same as an untouched item.
+        return ORIGIN;
 
     }
 
