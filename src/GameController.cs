@@ -492,10 +492,6 @@ public class GameController : MonoBehaviour
 
         currentItemName = hotItemName = "BLANK";
 
-        sceneLook = itemLook = false;
-
-        gimmickTrigger = gimmickTrigger2 = 0;
-
         sceneStock1 = sceneStock2 = sceneStock3 = sceneStock4 = "BLANK";
 
         sceneName = "BLANK";
@@ -575,7 +571,6 @@ public class GameController : MonoBehaviour
 
         if (Input.GetMouseButtonUp(0))
         {
-            touchPos = Input.mousePosition;
             touchPos = Input.mousePosition;
             Debug.Log("X= " + touchPos.x + " Y= " + touchPos.y);
 
@@ -4302,15 +4297,11 @@ public class GameController : MonoBehaviour
     private void AdjustTouchPoint()
     {
 
-        int currentWidth = Screen.width;
-
-        int currentHeight = Screen.height;
-
         // Screen.width and Screen.height are ints, but refWidth is a float, so the division is
         // done in floating point. On a 1080-wide screen the factor is 600/1080, about 0.556.
-        adjustWidth = refWidth / currentWidth;
+        adjustWidth = refWidth / Screen.width;
 
-        adjustHeight = refHeight / currentHeight;
+        adjustHeight = refHeight / Screen.height;
 
     }
 
