@@ -447,7 +447,7 @@ public class GameController : MonoBehaviour
 
         informationWindow.gameObject.SetActive(false);
 
-        infoBase.gameObject.SetActive(false);
+        infoBase.SetActive(false);
 
         disabledUI = informationMode = false;
 
@@ -4816,7 +4816,7 @@ public class GameController : MonoBehaviour
 
         informationWindow.gameObject.SetActive(true);
 
-        infoBase.gameObject.SetActive(true);
+        infoBase.SetActive(true);
 
         SwitchButtons(false);
 
@@ -4852,7 +4852,7 @@ public class GameController : MonoBehaviour
 
         informationWindow.gameObject.SetActive(true);
 
-        infoBase.gameObject.SetActive(true);
+        infoBase.SetActive(true);
 
         SwitchButtons(false);
 
@@ -4878,7 +4878,7 @@ public class GameController : MonoBehaviour
 
             informationWindow.gameObject.SetActive(false);
 
-            infoBase.gameObject.SetActive(false);
+            infoBase.SetActive(false);
 
             // A negative tipsNum makes the next Update tap re-display the info window instead of
             // running CheckInformation.
@@ -5008,7 +5008,7 @@ public class GameController : MonoBehaviour
 
                         informationWindow.gameObject.SetActive(false);
 
-                        infoBase.gameObject.SetActive(false);
+                        infoBase.SetActive(false);
 
                         tipsNum = 0;
 
@@ -5051,7 +5051,7 @@ public class GameController : MonoBehaviour
 
                         informationWindow.gameObject.SetActive(false);
 
-                        infoBase.gameObject.SetActive(false);
+                        infoBase.SetActive(false);
 
                         tipsNum = 0;
 

@@ -31,11 +31,6 @@ namespace UnityEngine
 
         public Transform transform { get; private set; }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public void SetActive(bool value)
         {
             activeSelf = value;
